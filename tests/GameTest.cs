@@ -1,0 +1,41 @@
+using System;
+using System.IO;
+using System.Reflection;
+using UnityEngine;
+using Xunit;
+
+// The engine's state is static: tests run one at a time.
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
+/// <summary>
+/// Each test starts with an empty save folder of its own process (no settings, highscores or
+/// bindings) and drives the scenes that example/ builds through the host's commands.
+/// </summary>
+public abstract class GameTest
+{
+    static GameTest()
+    {
+        Environment.SetEnvironmentVariable("PERSISTENT_DATA_PATH", Path.Combine(Path.GetTempPath(), "game-tests-" + Environment.ProcessId));
+    }
+
+    protected GameTest()
+    {
+        PlayerPrefs.DeleteAll();
+        Data.DeleteFile("KeyMapping");
+        ReloadBindings();
+        Engine.Reset();
+    }
+
+    /// <summary>
+    /// Reads the KeyMapping file again, as GameInputManager does once at the start of the program.
+    /// </summary>
+    protected static void ReloadBindings()
+    {
+        typeof(GameInputManager).GetMethod("InitializeDictionary", BindingFlags.NonPublic | BindingFlags.Static).Invoke(null, null);
+    }
+
+    protected static string KeyMappingFile
+    {
+        get { return Path.Combine(Application.persistentDataPath, "KeyMapping.txt"); }
+    }
+}
