@@ -1,5 +1,6 @@
 using System;
 using System.IO;
+using System.Linq;
 using System.Reflection;
 using UnityEngine;
 using Xunit;
@@ -37,5 +38,35 @@ public abstract class GameTest
     protected static string KeyMappingFile
     {
         get { return Path.Combine(Application.persistentDataPath, "KeyMapping.txt"); }
+    }
+
+    /// <summary>
+    /// The visible images, as the host shows them.
+    /// </summary>
+    protected static string[] Images()
+    {
+        return Host.Show().Split('\n').Single(line => line.StartsWith("  images: ")).Substring(10).Split(", ");
+    }
+
+    /// <summary>
+    /// The visible text of that name, as the host shows it, or null.
+    /// </summary>
+    protected static string Text(string name)
+    {
+        string line = Host.Show().Split('\n').FirstOrDefault(shown => shown.StartsWith("  " + name + ": "));
+        return line?.Substring(name.Length + 4);
+    }
+
+    protected static string SceneName()
+    {
+        return UnityEngine.SceneManagement.SceneManager.GetActiveScene().name;
+    }
+
+    protected static void Run(params string[] commands)
+    {
+        foreach (string command in commands)
+        {
+            Assert.Null(Host.Run(command));
+        }
     }
 }
