@@ -30,7 +30,13 @@ namespace UnityEngine
 
         static void Save()
         {
-            File.WriteAllText(storePath, JsonSerializer.Serialize(store));
+            // Overwritten in place rather than emptied first, which many file systems flush at once.
+            byte[] bytes = JsonSerializer.SerializeToUtf8Bytes(store);
+            using (FileStream file = new FileStream(storePath, FileMode.OpenOrCreate))
+            {
+                file.Write(bytes, 0, bytes.Length);
+                file.SetLength(bytes.Length);
+            }
         }
 
         public static string GetString(string key)
