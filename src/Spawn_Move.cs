@@ -30,9 +30,7 @@ public class Spawn_Move : MonoBehaviour
     {
         fireObject = new GameObject[60]; //Anzahl der lavaobjekte im spiel
         feuerObjekt = new GameObject[anzahlObject]; //gameobjekte array für die arten des feuerobjekts
-        // The loop stops at anzahlObject - 1, so with 4 types only children 0-2 are filled and
-        // feuerObjekt[3] stays null even though CC can be 3.
-        for (int i = 0; i < anzahlObject - 1; i++)
+        for (int i = 0; i < anzahlObject; i++)
         {
             feuerObjekt[i] = gameObject.transform.GetChild(i).gameObject;
         }

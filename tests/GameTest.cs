@@ -62,6 +62,27 @@ public abstract class GameTest
         return UnityEngine.SceneManagement.SceneManager.GetActiveScene().name;
     }
 
+    /// <summary>
+    /// Opens the level from the menu, as a player who has seen the hints and unlocked it.
+    /// </summary>
+    protected static void PlayLevel(int number, bool multiplayer = false)
+    {
+        Host.Start("Game");
+        PlayerPrefs.SetInt("ShowOkImage", 4);
+        PlayerPrefs.SetString("Multiplayer", multiplayer ? "ON" : "OFF");
+        if (number > 1)
+        {
+            PlayerPrefs.SetString("Highscore" + (number - 1), "00h:01m:00s:000ms");
+        }
+        Run("wait 1", "click button" + number);
+        Assert.Equal("Level" + number, SceneName());
+    }
+
+    protected static T Get<T>(string name)
+    {
+        return Host.Find(name).GetComponent<T>();
+    }
+
     protected static void Run(params string[] commands)
     {
         foreach (string command in commands)
