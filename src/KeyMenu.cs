@@ -33,6 +33,8 @@ public class KeyMenu : MonoBehaviour
 
     private void Start()
     {
+        // A level left while paused keeps time stopped; the menu's coroutine and music need it.
+        Time.timeScale = 1;
         }
 
         void Update()
