@@ -82,7 +82,9 @@ namespace UnityEngine
         {
             Input.keys = keys;
             Event.current = new Event { isKey = keys.Length > 0, keyCode = keys.Length > 0 ? keys[0] : KeyCode.None };
-            foreach (MonoBehaviour behaviour in Behaviours())
+            // Behaviours added during the frame wait for the next one, as they have not started.
+            List<MonoBehaviour> behaviours = Behaviours();
+            foreach (MonoBehaviour behaviour in behaviours)
             {
                 if (!behaviour.started && behaviour.isActiveAndEnabled)
                 {
@@ -92,11 +94,11 @@ namespace UnityEngine
             }
             if (Time.timeScale > 0)
             {
-                Send("FixedUpdate");
+                Send(behaviours, "FixedUpdate");
             }
-            Send("Update");
+            Send(behaviours, "Update");
             RunRoutines();
-            Send("OnGUI");
+            Send(behaviours, "OnGUI");
             Input.keys = new KeyCode[0];
             Event.current = new Event();
             return EndFrame();
@@ -118,9 +120,9 @@ namespace UnityEngine
             return behaviours;
         }
 
-        static void Send(string message)
+        static void Send(List<MonoBehaviour> behaviours, string message)
         {
-            foreach (MonoBehaviour behaviour in Behaviours())
+            foreach (MonoBehaviour behaviour in behaviours)
             {
                 if (behaviour.started)
                 {
@@ -130,8 +132,8 @@ namespace UnityEngine
         }
 
         /// <summary>
-        /// Calls the script's method of that name, if it has one and is active and enabled.
-        /// Exceptions are not swallowed.
+        /// Calls the script's method of that name, if it has one and is active and enabled; the
+        /// argument is given only to messages that take one. Exceptions are not swallowed.
         /// </summary>
         internal static void Call(MonoBehaviour behaviour, string message, object argument)
         {
@@ -147,8 +149,7 @@ namespace UnityEngine
             }
             if (method != null)
             {
-                object[] arguments = method.GetParameters().Length == 0 ? null : new[] { argument };
-                method.Invoke(behaviour, BindingFlags.DoNotWrapExceptions, null, arguments, null);
+                method.Invoke(behaviour, BindingFlags.DoNotWrapExceptions, null, argument == null ? null : new[] { argument }, null);
             }
         }
 
