@@ -66,7 +66,7 @@ public class MenuTests : GameTest
         Run("key right", "key down");
         Assert.True(Host.Find("Player1Down Marker").activeSelf);
         Run("key return");
-        Assert.Equal("Return", Text("Player1Down Key"));
+        Assert.Equal(1, Host.Find("Menu").GetComponent<KeyMenu>().keyControlIsActive);
 
         Run("wait 5", "key left", "key left", "key down", "key down", "key down", "key right");
         Assert.Contains("anvisierung6", Images());
