@@ -1,5 +1,5 @@
-// The host's part: runs the frames and takes the typed commands (key, click, hit, move, wait), and
-// tells what the screen shows.
+// The host's part: runs the frames and takes the typed commands (key, click, hit, move, look, wait),
+// and tells what the screen shows.
 using System;
 using System.Collections.Generic;
 using System.Globalization;
@@ -14,7 +14,7 @@ using UnityEngine.UI;
 
 public static class Host
 {
-    public const string Usage = "commands: key NAME..., click NAME, hit A B, move NAME x y z, wait N";
+    public const string Usage = "commands: key NAME..., click NAME, hit A B, move NAME x y z, look NAME, wait N";
 
     /// <summary>
     /// Registers the scenes and opens the given one, as the program does at its start.
@@ -40,7 +40,7 @@ public static class Host
     }
 
     /// <summary>
-    /// Carries out one command line; a mistake in it is told, not thrown.
+    /// Carries out one command line; a mistake in it is told, not thrown, and so is what `look` finds.
     /// </summary>
     public static string Run(string line)
     {
@@ -92,6 +92,8 @@ public static class Host
                 }
                 moved.transform.position = new Vector3(x, y, z);
                 return null;
+            case "look":
+                return Look(rest);
             case "wait":
                 if (!int.TryParse(rest, out int frames))
                 {
@@ -134,6 +136,37 @@ public static class Host
             return null;
         }
         return "hit needs two objects of the scene";
+    }
+
+    /// <summary>
+    /// The world that Unity's renderer would show: each active object whose name starts with the
+    /// given one, with its position, its renderer's colour and its Rigidbody's velocity.
+    /// </summary>
+    static string Look(string name)
+    {
+        StringBuilder found = new StringBuilder();
+        foreach (GameObject gameObject in Engine.Objects.Where(each => each.name.StartsWith(name) && each.activeInHierarchy))
+        {
+            found.Append(gameObject.name + " at " + Numbers(gameObject.transform.position.x, gameObject.transform.position.y, gameObject.transform.position.z));
+            Renderer renderer = gameObject.GetComponent<Renderer>();
+            if (renderer != null)
+            {
+                Color color = renderer.material.color;
+                found.Append(", colour " + Numbers(color.r, color.g, color.b));
+            }
+            Rigidbody body = gameObject.GetComponent<Rigidbody>();
+            if (body != null)
+            {
+                found.Append(", velocity " + Numbers(body.velocity.x, body.velocity.y, body.velocity.z));
+            }
+            found.Append("\n");
+        }
+        return found.Length > 0 ? found.ToString().TrimEnd() : "no " + name + " in the scene";
+    }
+
+    static string Numbers(params float[] values)
+    {
+        return "(" + string.Join(", ", values.Select(value => value.ToString("0.##", CultureInfo.InvariantCulture))) + ")";
     }
 
     /// <summary>
