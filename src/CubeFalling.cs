@@ -178,10 +178,7 @@ public class CubeFalling : MonoBehaviour
         for (var counter = 0; counter < anzahlCubes; counter = counter + 1)
         {
             höchsterTurm = Mathf.Max(höchsterTurm, actualTürme[counter]);
-            if (counter != 0)
-            {
-                kleinsterTurm = Mathf.Min(kleinsterTurm, actualTürme[counter]);
-            }
+            kleinsterTurm = Mathf.Min(kleinsterTurm, actualTürme[counter]);
         }
 
         for (var ii = 0; ii < anzahlCubes; ii = ii + 1)

@@ -148,6 +148,22 @@ public class LevelTests : GameTest
         Run("wait 1");
         Assert.True(LevelState().player1dead);
         Assert.Null(Host.Find("Player"));
+
+        // The first slot's tower lags behind all others: a cube falling into it still lands.
+        PlayLevel(4);
+        CubeFalling towers = Get<CubeFalling>("Floor");
+        for (int slot = 1; slot < 80; slot++)
+        {
+            towers.cubeTürme[slot] = 3;
+            towers.actualTürme[slot] = 3;
+        }
+        towers.höchsterTurm = 3;
+        towers.status[0] = 1;
+        Run("wait 1");
+        GameObject falling = towers.zufälligerWürfel[0];
+        Run("wait 300");
+        Assert.True(falling != null);
+        Assert.InRange(falling.transform.position.y, 0.4f, 0.5f);
     }
 
     [Fact]
