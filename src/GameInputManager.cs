@@ -19,17 +19,18 @@ public static class GameInputManager
 
     static void InitializeDictionary()
     {
-        // A missing or unreadable file gives null, and then the defaults are written back to disk.
+        // A missing or unreadable file gives null; every action the mapping lacks gets its default,
+        // and the mapping is written back to disk.
         keyMapping = Data.LoadFile<Dictionary<string, KeyCode>>("KeyMapping");
         if (keyMapping == null)
         {
             keyMapping = new Dictionary<string, KeyCode>();
-            for (int i = 0; i < keyMaps.Length; i++)
-            {
-                keyMapping.Add(keyMaps[i], defaults[i]);
-            }
-            Data.SaveFile<Dictionary<string, KeyCode>>("KeyMapping", keyMapping);
         }
+        for (int i = 0; i < keyMaps.Length; i++)
+        {
+            keyMapping.TryAdd(keyMaps[i], defaults[i]);
+        }
+        Data.SaveFile<Dictionary<string, KeyCode>>("KeyMapping", keyMapping);
 
     }
 

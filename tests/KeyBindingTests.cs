@@ -33,6 +33,22 @@ public class KeyBindingTests : GameTest
     }
 
     [Fact]
+    public void AFileWithoutAnActionKeepsItsBindingsAndGetsThatActionsDefault()
+    {
+        Dictionary<string, KeyCode> older = Data.LoadFile<Dictionary<string, KeyCode>>("KeyMapping");
+        older.Remove("Pause");
+        older["Player1Jump"] = KeyCode.J;
+        Data.SaveFile("KeyMapping", older);
+
+        ReloadBindings();
+
+        Assert.False(GameInputManager.GetKeyDown("Pause"));
+        Assert.Equal("Escape", GameInputManager.GetKeyAsString(10));
+        Assert.Equal("J", GameInputManager.GetKeyAsString(4));
+        Assert.Equal(KeyCode.Escape, Data.LoadFile<Dictionary<string, KeyCode>>("KeyMapping")["Pause"]);
+    }
+
+    [Fact]
     public void ABindingIsSavedAndReadBack()
     {
         GameInputManager.SetKeyMap(5, KeyCode.I);
