@@ -93,19 +93,15 @@ public class MoveAndFall : MonoBehaviour
                         if (ausschlussRandom >= einflussZeit1)
                         {
                             // The ring wraps to slot 0 only at the start of the next FixedUpdate,
-                            // so one row can push cloneNr past 500; slots above 500 are
-                            // overwritten without Destroy, and the array has 520 slots to hold
-                            // that overflow.
-                            if (cloneNr <= 500)
-                            {
-                                Destroy(cloneObjekt[cloneNr]);
-                            }
+                            // so one row can push cloneNr past 500; the array has 520 slots to
+                            // hold that overflow.
+                            Destroy(cloneObjekt[cloneNr]);
                             // "Instantiate" ist ein Kommando für Klone.
                             cloneObjekt[cloneNr] = Instantiate(wallObjekt[0].transform.gameObject, new Vector3(i - 9.5f, -50, 15), wallObjekt[0].transform.rotation);
                             cloneNr++;
-                            // anzahlAktuelleCloneNr counts filled slots up to 500, so the movement
-                            // loop never reads an empty slot before the ring has filled once.
-                            if (anzahlAktuelleCloneNr < 500)
+                            // anzahlAktuelleCloneNr counts the slots filled so far, overflow
+                            // included, so the movement loop never reads an empty slot.
+                            if (anzahlAktuelleCloneNr < cloneNr)
                             {
                                 anzahlAktuelleCloneNr++;
                             }
@@ -120,7 +116,7 @@ public class MoveAndFall : MonoBehaviour
                         x = Random.Range(1, 3) * 5 - 7.5f;
                         cloneObjekt[cloneNr] = Instantiate(wallObjekt[1].transform.gameObject, new Vector3(x, -50, 15), wallObjekt[1].transform.rotation);
                         cloneNr++;
-                        if (anzahlAktuelleCloneNr < 500)
+                        if (anzahlAktuelleCloneNr < cloneNr)
                         {
                             anzahlAktuelleCloneNr++;
                         }
@@ -131,7 +127,7 @@ public class MoveAndFall : MonoBehaviour
                         x = Random.Range(1, 6) * 2.5f - 7.5f;
                         cloneObjekt[cloneNr] = Instantiate(wallObjekt[2].transform.gameObject, new Vector3(x, -50, 15), wallObjekt[2].transform.rotation);
                         cloneNr++;
-                        if (anzahlAktuelleCloneNr < 500)
+                        if (anzahlAktuelleCloneNr < cloneNr)
                         {
                             anzahlAktuelleCloneNr++;
                         }
@@ -142,7 +138,7 @@ public class MoveAndFall : MonoBehaviour
                         x = Random.Range(0, 7) * 2.5f - 7.5f;
                         cloneObjekt[cloneNr] = Instantiate(wallObjekt[3].transform.gameObject, new Vector3(x, -50, 15), wallObjekt[3].transform.rotation);
                         cloneNr++;
-                        if (anzahlAktuelleCloneNr < 500)
+                        if (anzahlAktuelleCloneNr < cloneNr)
                         {
                             anzahlAktuelleCloneNr++;
                         }

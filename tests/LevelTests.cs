@@ -1,4 +1,5 @@
 using System.Linq;
+using System.Reflection;
 using UnityEngine;
 using Xunit;
 
@@ -77,6 +78,16 @@ public class LevelTests : GameTest
         Assert.Equal(playerZ - 250 * 0.05f, Host.Find("Player").transform.position.z, 3);
         Assert.NotNull(Host.Find("Platte 0").GetComponent<Rigidbody>());
         Assert.Null(Host.Find("Platte 24").GetComponent<Rigidbody>());
+
+        // A row that runs past slot 500 before the ring wraps: its last wall rises too.
+        MoveAndFall rows = Get<MoveAndFall>("Walls");
+        FieldInfo cloneNr = typeof(MoveAndFall).GetField("cloneNr", BindingFlags.NonPublic | BindingFlags.Instance);
+        for (int frame = 0; frame < 20000 && (int)cloneNr.GetValue(rows) <= 500; frame++)
+        {
+            Run("wait 1");
+        }
+        GameObject[] slots = (GameObject[])typeof(MoveAndFall).GetField("cloneObjekt", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(rows);
+        Assert.Equal(-49.5f, slots[(int)cloneNr.GetValue(rows) - 1].transform.position.y);
     }
 
     [Fact]
