@@ -25,8 +25,7 @@ public class BriraTixFading : MonoBehaviour
     void Start()
     {
         color = gameObject.GetComponent<Image>().color;
-        // alpha is still its default 0 at this point, not alphaStart, so the fade always begins
-        // from transparent.
+        alpha = alphaStart;
         gameObject.GetComponent<Image>().color = new Color(color.r, color.g, color.b, alpha);
         image = gameObject.GetComponent<Image>();
 
@@ -44,9 +43,9 @@ public class BriraTixFading : MonoBehaviour
     {
         alpha += (Time.deltaTime / duration) * switchingNumber;
 
-        // Multiplying by the sign lets one comparison serve both directions, since it checks
-        // -alpha against alphaEnd when fading down.
-        if ( (alpha * switchingNumber) >= alphaEnd)
+        // Multiplying both sides by the sign lets one comparison serve both directions, since it
+        // checks -alpha against -alphaEnd when fading down.
+        if ( (alpha * switchingNumber) >= alphaEnd * switchingNumber)
         {
             alpha = alphaEnd;
             if (nameOfSceneToGo != "")

@@ -18,6 +18,16 @@ public class MenuTests : GameTest
 
         Run("wait 30");
         Assert.Equal("Game", SceneName());
+
+        Image fadingOut = new GameObject("FadingOut").AddComponent<Image>();
+        BriraTixFading fading = fadingOut.gameObject.AddComponent<BriraTixFading>();
+        fading.alphaStart = 1;
+        fading.alphaEnd = 0.5f;
+        fading.nameOfSceneToGo = "";
+        Run("wait 1");
+        Assert.Equal(0.98f, fadingOut.color.a, 3);
+        Run("wait 29");
+        Assert.Equal(0.5f, fadingOut.color.a);
     }
 
     [Fact]
