@@ -124,47 +124,47 @@ public class OnClick : MonoBehaviour
         // stored string is shown unchanged.
         if (!PlayerPrefs.HasKey("Highscore1"))
         {
-            highscorelvl1.text = $"<mspace=mspace=100>00h:00m:00s:000ms</mspace>";
+            highscorelvl1.text = $"<mspace=100>00h:00m:00s:000ms</mspace>";
         }
         else
         {
-            highscorelvl1.text = "<mspace=mspace=100>" + PlayerPrefs.GetString("Highscore1") + "</mspace>";
+            highscorelvl1.text = "<mspace=100>" + PlayerPrefs.GetString("Highscore1") + "</mspace>";
         }
 
         if (!PlayerPrefs.HasKey("Highscore2"))
         {
-            highscorelvl2.text = $"<mspace=mspace=100>00h:00m:00s:000ms</mspace>";
+            highscorelvl2.text = $"<mspace=100>00h:00m:00s:000ms</mspace>";
         }
         else
         {
-            highscorelvl2.text = "<mspace=mspace=100>" + PlayerPrefs.GetString("Highscore2") + "</mspace>";
+            highscorelvl2.text = "<mspace=100>" + PlayerPrefs.GetString("Highscore2") + "</mspace>";
         }
 
         if (!PlayerPrefs.HasKey("Highscore3"))
         {
-            highscorelvl3.text = $"<mspace=mspace=100>00h:00m:00s:000ms</mspace>";
+            highscorelvl3.text = $"<mspace=100>00h:00m:00s:000ms</mspace>";
         }
         else
         {
-            highscorelvl3.text = "<mspace=mspace=100>" + PlayerPrefs.GetString("Highscore3") + "</mspace>";
+            highscorelvl3.text = "<mspace=100>" + PlayerPrefs.GetString("Highscore3") + "</mspace>";
         }
 
         if (!PlayerPrefs.HasKey("Highscore4"))
         {
-            highscorelvl4.text = $"<mspace=mspace=100>00h:00m:00s:000ms</mspace>";
+            highscorelvl4.text = $"<mspace=100>00h:00m:00s:000ms</mspace>";
         }
         else
         {
-            highscorelvl4.text = "<mspace=mspace=100>" + PlayerPrefs.GetString("Highscore4") + "</mspace>";
+            highscorelvl4.text = "<mspace=100>" + PlayerPrefs.GetString("Highscore4") + "</mspace>";
         }
 
         if (!PlayerPrefs.HasKey("Highscore5"))
         {
-            highscorelvl5.text = $"<mspace=mspace=100>00h:00m:00s:000ms</mspace>";
+            highscorelvl5.text = $"<mspace=100>00h:00m:00s:000ms</mspace>";
         }
         else
         {
-            highscorelvl5.text = "<mspace=mspace=100>" + PlayerPrefs.GetString("Highscore5") + "</mspace>";
+            highscorelvl5.text = "<mspace=100>" + PlayerPrefs.GetString("Highscore5") + "</mspace>";
         }
         disenableControlButtons(false);
     }

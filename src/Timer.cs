@@ -116,7 +116,7 @@ public class Timer : MonoBehaviour
             YouBeatThisLevel();
         }
 
-        timertext.text = "<mspace=mspace=23>" + timerFormatted + "</mspace>";
+        timertext.text = "<mspace=23>" + timerFormatted + "</mspace>";
     }
 
     void NewHighscore()

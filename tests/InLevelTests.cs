@@ -85,6 +85,7 @@ public class InLevelTests : GameTest
         Assert.Null(Text("NewHighscore"));
 
         Run("wait 60");
+        Assert.Equal("<mspace=23>" + Text("Timer") + "</mspace>", Get<Timer>("LevelManager").timertext.text);
         Assert.Equal(Text("Timer"), PlayerPrefs.GetString("Highscore1"));
         Assert.Equal("New Highscore!", Text("NewHighscore"));
         Assert.Null(Text("YouBeatThisLevel"));
