@@ -285,7 +285,7 @@ public class KeyMenu : MonoBehaviour
 
             // When no submenu is open, Enter or Right opens the submenu of the current entry at
             // row 1. Quit opens its dialog with Yes selected.
-            if (Input.GetKeyDown(KeyCode.Return) || Input.GetKey("enter") || Input.GetKeyDown("right"))
+            if (Input.GetKeyDown(KeyCode.Return) || Input.GetKeyDown("enter") || Input.GetKeyDown("right"))
         {
             
             if((levelStatus == 0 && optionsStatus == 0 && quitStatus == 0))
@@ -299,7 +299,7 @@ public class KeyMenu : MonoBehaviour
                 if (Input.GetKeyDown("right") && menuStatus == 4 && quitStatus == 0)
                 { quitStatus = 1; }
 
-                if (Input.GetKeyDown(KeyCode.Return) || Input.GetKey("enter"))
+                if (Input.GetKeyDown(KeyCode.Return) || Input.GetKeyDown("enter"))
                 { if (menuStatus == 4 && quitStatus == 0) { quitStatus = 1; } }
                 ImageChange();
             }

@@ -40,8 +40,8 @@ public class Spawn_Move : MonoBehaviour
     {
         uniTimer++;
 
-        // cloneNr wraps at 50, so slots 50-59 are never filled; each new spawn destroys the object
-        // that last used the slot.
+        // cloneNr wraps at 50; when both spawns come in one step the second takes slot 50. Each
+        // new spawn destroys the object that last used the slot.
         if (cloneNr >= 50) //maximale Anzahl der Clones.
         {
             cloneNr = 0;
@@ -131,7 +131,7 @@ public class Spawn_Move : MonoBehaviour
                     break;
             }
             cloneNr++;
-            if (anzahlAktuellerObjekte < 50) //alle gleichzeitig im level anwesenden lavaobjekten get 1 hoch.
+            if (anzahlAktuellerObjekte < cloneNr) //alle gleichzeitig im level anwesenden lavaobjekten get 1 hoch.
             {
                 anzahlAktuellerObjekte = anzahlAktuellerObjekte + 1;
             }
@@ -183,7 +183,7 @@ public class Spawn_Move : MonoBehaviour
                     break;
             }
             cloneNr++; //clone nummer plus 1.
-            if (anzahlAktuellerObjekte < 50)  //alle gleichzeitig im level anwesenden lavaobjekten get 1 hoch.
+            if (anzahlAktuellerObjekte < cloneNr)  //alle gleichzeitig im level anwesenden lavaobjekten get 1 hoch.
             {
                 anzahlAktuellerObjekte = anzahlAktuellerObjekte + 1;
             }
@@ -237,21 +237,21 @@ public class Spawn_Move : MonoBehaviour
                     break;
                 case "9":
                     fireObject[i].transform.eulerAngles = new Vector3(rotationX, rotationY + 45, rotationZ + 90);
-                    // Diagonal moves split the step unevenly, e.g. with a step of 0.05 x moves
-                    // 0.0354 and z moves 0.025.
-                    fireObject[i].transform.position = new Vector3(lastPositionX - (einflussZeit4 / 1.414f), lastPositionY, lastPositionZ - (einflussZeit4 / 2));
+                    // Diagonal moves split the step evenly, e.g. with a step of 0.05 x and z each
+                    // move 0.0354.
+                    fireObject[i].transform.position = new Vector3(lastPositionX - (einflussZeit4 / 1.414f), lastPositionY, lastPositionZ - (einflussZeit4 / 1.414f));
                     break;
                 case "10":
                     fireObject[i].transform.eulerAngles = new Vector3(rotationX, rotationY - 45, rotationZ + 90);
-                    fireObject[i].transform.position = new Vector3(lastPositionX + (einflussZeit4 / 1.414f), lastPositionY, lastPositionZ - (einflussZeit4 / 2));
+                    fireObject[i].transform.position = new Vector3(lastPositionX + (einflussZeit4 / 1.414f), lastPositionY, lastPositionZ - (einflussZeit4 / 1.414f));
                     break;
                 case "11":
                     fireObject[i].transform.eulerAngles = new Vector3(rotationX, rotationY - 45, rotationZ + 90);
-                    fireObject[i].transform.position = new Vector3(lastPositionX - (einflussZeit4 / 2), lastPositionY, lastPositionZ + (einflussZeit4 / 1.414f));
+                    fireObject[i].transform.position = new Vector3(lastPositionX - (einflussZeit4 / 1.414f), lastPositionY, lastPositionZ + (einflussZeit4 / 1.414f));
                     break;
                 case "12":
                     fireObject[i].transform.eulerAngles = new Vector3(rotationX, rotationY + 45, rotationZ + 90);
-                    fireObject[i].transform.position = new Vector3(lastPositionX + (einflussZeit4 / 2), lastPositionY, lastPositionZ + (einflussZeit4 / 1.414f));
+                    fireObject[i].transform.position = new Vector3(lastPositionX + (einflussZeit4 / 1.414f), lastPositionY, lastPositionZ + (einflussZeit4 / 1.414f));
                     break;
                 default:
                     print("wurde hier etwa gehackt?");
