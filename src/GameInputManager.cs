@@ -20,17 +20,21 @@ public static class GameInputManager
     static void InitializeDictionary()
     {
         // A missing or unreadable file gives null; every action the mapping lacks gets its default,
-        // and the mapping is written back to disk.
+        // and then the mapping is written back to disk.
         keyMapping = Data.LoadFile<Dictionary<string, KeyCode>>("KeyMapping");
         if (keyMapping == null)
         {
             keyMapping = new Dictionary<string, KeyCode>();
         }
+        bool defaultsAdded = false;
         for (int i = 0; i < keyMaps.Length; i++)
         {
-            keyMapping.TryAdd(keyMaps[i], defaults[i]);
+            defaultsAdded |= keyMapping.TryAdd(keyMaps[i], defaults[i]);
         }
-        Data.SaveFile<Dictionary<string, KeyCode>>("KeyMapping", keyMapping);
+        if (defaultsAdded)
+        {
+            Data.SaveFile<Dictionary<string, KeyCode>>("KeyMapping", keyMapping);
+        }
 
     }
 
