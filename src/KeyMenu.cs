@@ -383,7 +383,7 @@ public class KeyMenu : MonoBehaviour
     private void ControlChange()
     {
         // controlStatus counts from 1 while controlButtons is indexed from 0.
-        ExecuteEvents.Execute(GetComponent<OnClick>().controlButtons[controlStatus - 1].gameObject, clickButton, UnityEngine.EventSystems.ExecuteEvents.submitHandler);
+        ExecuteEvents.Execute(GetComponent<OnClick>().controlButtons[controlStatus - 1], clickButton, ExecuteEvents.submitHandler);
     }
     private void QuitConfirmation()
     {

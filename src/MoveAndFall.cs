@@ -80,7 +80,7 @@ public class MoveAndFall : MonoBehaviour
         // Bsp.: [1; 10) und nimmt daraus einen ganzzahligen Wert an
         if (uniTimer % 20 == 0)
         {
-            objectRandom = UnityEngine.Random.Range(0, 2);
+            objectRandom = Random.Range(0, 2);
             // switch ist ein Mittel zum Überprüfen von mehreren Einnahmemöglichkeiten
             switch (objectRandom)
             {
@@ -97,7 +97,7 @@ public class MoveAndFall : MonoBehaviour
                             // hold that overflow.
                             Destroy(cloneObjekt[cloneNr]);
                             // "Instantiate" ist ein Kommando für Klone.
-                            cloneObjekt[cloneNr] = Instantiate(wallObjekt[0].transform.gameObject, new Vector3(i - 9.5f, -50, 15), wallObjekt[0].transform.rotation);
+                            cloneObjekt[cloneNr] = Instantiate(wallObjekt[0], new Vector3(i - 9.5f, -50, 15), wallObjekt[0].transform.rotation);
                             cloneNr++;
                             // anzahlAktuelleCloneNr counts the slots filled so far, overflow
                             // included, so the movement loop never reads an empty slot.
@@ -114,7 +114,7 @@ public class MoveAndFall : MonoBehaviour
                     {
                         // Range(1, 3) gives 1 or 2, so x is -2.5 or 2.5.
                         x = Random.Range(1, 3) * 5 - 7.5f;
-                        cloneObjekt[cloneNr] = Instantiate(wallObjekt[1].transform.gameObject, new Vector3(x, -50, 15), wallObjekt[1].transform.rotation);
+                        cloneObjekt[cloneNr] = Instantiate(wallObjekt[1], new Vector3(x, -50, 15), wallObjekt[1].transform.rotation);
                         cloneNr++;
                         if (anzahlAktuelleCloneNr < cloneNr)
                         {
@@ -125,7 +125,7 @@ public class MoveAndFall : MonoBehaviour
                     {
                         // Range(1, 6) gives 1..5, so x runs from -5 to 5 in steps of 2.5.
                         x = Random.Range(1, 6) * 2.5f - 7.5f;
-                        cloneObjekt[cloneNr] = Instantiate(wallObjekt[2].transform.gameObject, new Vector3(x, -50, 15), wallObjekt[2].transform.rotation);
+                        cloneObjekt[cloneNr] = Instantiate(wallObjekt[2], new Vector3(x, -50, 15), wallObjekt[2].transform.rotation);
                         cloneNr++;
                         if (anzahlAktuelleCloneNr < cloneNr)
                         {
@@ -136,7 +136,7 @@ public class MoveAndFall : MonoBehaviour
                     {
                         // Range(0, 7) gives 0..6, so x runs from -7.5 to 7.5 in steps of 2.5.
                         x = Random.Range(0, 7) * 2.5f - 7.5f;
-                        cloneObjekt[cloneNr] = Instantiate(wallObjekt[3].transform.gameObject, new Vector3(x, -50, 15), wallObjekt[3].transform.rotation);
+                        cloneObjekt[cloneNr] = Instantiate(wallObjekt[3], new Vector3(x, -50, 15), wallObjekt[3].transform.rotation);
                         cloneNr++;
                         if (anzahlAktuelleCloneNr < cloneNr)
                         {

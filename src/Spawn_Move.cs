@@ -95,36 +95,36 @@ public class Spawn_Move : MonoBehaviour
             switch (randomObj1)
             {
                 case 1: //links
-                    fireObject[cloneNr] = (GameObject)Instantiate(feuerObjekt[0].transform.gameObject, new Vector3(15, 0.1f, 0), feuerObjekt[0].transform.rotation); //ich spawn 0.1f drüber
-                    fireObject[cloneNr].gameObject.tag = "1";
+                    fireObject[cloneNr] = Instantiate(feuerObjekt[0], new Vector3(15, 0.1f, 0), feuerObjekt[0].transform.rotation); //ich spawn 0.1f drüber
+                    fireObject[cloneNr].tag = "1";
                     break;
                 case 2: //rechts
-                    fireObject[cloneNr] = (GameObject)Instantiate(feuerObjekt[0].transform.gameObject, new Vector3(-15, 0.1f, 0), feuerObjekt[0].transform.rotation);
-                    fireObject[cloneNr].gameObject.tag = "2";
+                    fireObject[cloneNr] = Instantiate(feuerObjekt[0], new Vector3(-15, 0.1f, 0), feuerObjekt[0].transform.rotation);
+                    fireObject[cloneNr].tag = "2";
                     break;
                 case 3: //oben
-                    fireObject[cloneNr] = (GameObject)Instantiate(feuerObjekt[0].transform.gameObject, new Vector3(0, 0.1f, 15), feuerObjekt[0].transform.rotation);
-                    fireObject[cloneNr].gameObject.tag = "3";
+                    fireObject[cloneNr] = Instantiate(feuerObjekt[0], new Vector3(0, 0.1f, 15), feuerObjekt[0].transform.rotation);
+                    fireObject[cloneNr].tag = "3";
                     break;
                 case 4: //unten
-                    fireObject[cloneNr] = (GameObject)Instantiate(feuerObjekt[0].transform.gameObject, new Vector3(0, 0.1f, -15), feuerObjekt[0].transform.rotation);
-                    fireObject[cloneNr].gameObject.tag = "4";
+                    fireObject[cloneNr] = Instantiate(feuerObjekt[0], new Vector3(0, 0.1f, -15), feuerObjekt[0].transform.rotation);
+                    fireObject[cloneNr].tag = "4";
                     break;
                 case 5: //links oben
-                    fireObject[cloneNr] = (GameObject)Instantiate(feuerObjekt[CC].transform.gameObject, new Vector3(15, 0.1f, 15), feuerObjekt[2].transform.rotation);
-                    fireObject[cloneNr].gameObject.tag = "9";
+                    fireObject[cloneNr] = Instantiate(feuerObjekt[CC], new Vector3(15, 0.1f, 15), feuerObjekt[2].transform.rotation);
+                    fireObject[cloneNr].tag = "9";
                     break;
                 case 6: //rechts oben
-                    fireObject[cloneNr] = (GameObject)Instantiate(feuerObjekt[CC].transform.gameObject, new Vector3(-15, 0.1f, 15), feuerObjekt[2].transform.rotation);
-                    fireObject[cloneNr].gameObject.tag = "10";
+                    fireObject[cloneNr] = Instantiate(feuerObjekt[CC], new Vector3(-15, 0.1f, 15), feuerObjekt[2].transform.rotation);
+                    fireObject[cloneNr].tag = "10";
                     break;
                 case 7://links unten
-                    fireObject[cloneNr] = (GameObject)Instantiate(feuerObjekt[CC].transform.gameObject, new Vector3(15, 0.1f, -15), feuerObjekt[2].transform.rotation);
-                    fireObject[cloneNr].gameObject.tag = "11";
+                    fireObject[cloneNr] = Instantiate(feuerObjekt[CC], new Vector3(15, 0.1f, -15), feuerObjekt[2].transform.rotation);
+                    fireObject[cloneNr].tag = "11";
                     break;
                 case 8://rechts unten
-                    fireObject[cloneNr] = (GameObject)Instantiate(feuerObjekt[CC].transform.gameObject, new Vector3(-15, 0.1f, -15), feuerObjekt[2].transform.rotation);
-                    fireObject[cloneNr].gameObject.tag = "12";
+                    fireObject[cloneNr] = Instantiate(feuerObjekt[CC], new Vector3(-15, 0.1f, -15), feuerObjekt[2].transform.rotation);
+                    fireObject[cloneNr].tag = "12";
                     break;
                 default:
                     print("wurde hier etwa gehackt?");
@@ -163,20 +163,20 @@ public class Spawn_Move : MonoBehaviour
             switch (randomObj2)
             {
                 case 1: //Objekt 1
-                    fireObject[cloneNr] = (GameObject)Instantiate(feuerObjekt[CC].transform.gameObject, new Vector3(15, 1f, (Random.Range(-70, 70) / 10)), feuerObjekt[1].transform.rotation);
-                    fireObject[cloneNr].gameObject.tag = "5";
+                    fireObject[cloneNr] = Instantiate(feuerObjekt[CC], new Vector3(15, 1f, (Random.Range(-70, 70) / 10)), feuerObjekt[1].transform.rotation);
+                    fireObject[cloneNr].tag = "5";
                     break;
                 case 2: //Objekt 2
-                    fireObject[cloneNr] = (GameObject)Instantiate(feuerObjekt[CC].transform.gameObject, new Vector3(-15, 1f, (Random.Range(-70, 70) / 10)), feuerObjekt[1].transform.rotation);
-                    fireObject[cloneNr].gameObject.tag = "6";
+                    fireObject[cloneNr] = Instantiate(feuerObjekt[CC], new Vector3(-15, 1f, (Random.Range(-70, 70) / 10)), feuerObjekt[1].transform.rotation);
+                    fireObject[cloneNr].tag = "6";
                     break;
                 case 3: //Objekt 3
-                    fireObject[cloneNr] = (GameObject)Instantiate(feuerObjekt[CC].transform.gameObject, new Vector3((Random.Range(-70, 70) / 10), 1f, 15), feuerObjekt[1].transform.rotation);
-                    fireObject[cloneNr].gameObject.tag = "7";
+                    fireObject[cloneNr] = Instantiate(feuerObjekt[CC], new Vector3((Random.Range(-70, 70) / 10), 1f, 15), feuerObjekt[1].transform.rotation);
+                    fireObject[cloneNr].tag = "7";
                     break;
                 case 4: //Objekt 4
-                    fireObject[cloneNr] = (GameObject)Instantiate(feuerObjekt[CC].transform.gameObject, new Vector3((Random.Range(-70, 70) / 10), 1f, -15), feuerObjekt[1].transform.rotation);
-                    fireObject[cloneNr].gameObject.tag = "8";
+                    fireObject[cloneNr] = Instantiate(feuerObjekt[CC], new Vector3((Random.Range(-70, 70) / 10), 1f, -15), feuerObjekt[1].transform.rotation);
+                    fireObject[cloneNr].tag = "8";
                     break;
                 default:
                     print("wurde hier etwa gehackt?");
@@ -193,13 +193,13 @@ public class Spawn_Move : MonoBehaviour
         for (int i = 0; i < anzahlAktuellerObjekte; i++)
         {
             float lastPositionX = fireObject[i].transform.position.x; //setzt variable auf die x achse
-            float lastPositionY = fireObject[i].transform.position.y; ; //die y achse
-            float lastPositionZ = fireObject[i].transform.position.z; ; //die z achse
+            float lastPositionY = fireObject[i].transform.position.y; //die y achse
+            float lastPositionZ = fireObject[i].transform.position.z; //die z achse
             // Quaternion x/y/z are read here, not Euler angles, so the new angles stay small plus
             // the fixed offsets and do not build up.
             float rotationX = fireObject[i].transform.rotation.x; //die x rotation vom jeweiligen fireobjekt.
-            float rotationY = fireObject[i].transform.rotation.y; ; //die y rotation
-            float rotationZ = fireObject[i].transform.rotation.z; ; //die z rotation
+            float rotationY = fireObject[i].transform.rotation.y; //die y rotation
+            float rotationZ = fireObject[i].transform.rotation.z; //die z rotation
 
             switch (fireObject[i].tag) //bslp falls das fireobjekt die tag 1 hat, wird das if ausgeführt
             {
