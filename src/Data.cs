@@ -29,7 +29,7 @@ public class Data
                 {
                     // A corrupt or mismatched file returns default(T) instead of throwing, and
                     // callers treat that as missing.
-                    output = (T)System.Convert.ChangeType(serializer.ReadObject(openFileStream), typeof(T));
+                    output = (T)serializer.ReadObject(openFileStream);
                 }
                 catch (SerializationException)
                 {
