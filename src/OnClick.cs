@@ -124,7 +124,7 @@ public class OnClick : MonoBehaviour
         // stored string is shown unchanged.
         if (!PlayerPrefs.HasKey("Highscore1"))
         {
-            highscorelvl1.text = $"<mspace=100>00h:00m:00s:000ms</mspace>";
+            highscorelvl1.text = "<mspace=100>00h:00m:00s:000ms</mspace>";
         }
         else
         {
@@ -133,7 +133,7 @@ public class OnClick : MonoBehaviour
 
         if (!PlayerPrefs.HasKey("Highscore2"))
         {
-            highscorelvl2.text = $"<mspace=100>00h:00m:00s:000ms</mspace>";
+            highscorelvl2.text = "<mspace=100>00h:00m:00s:000ms</mspace>";
         }
         else
         {
@@ -142,7 +142,7 @@ public class OnClick : MonoBehaviour
 
         if (!PlayerPrefs.HasKey("Highscore3"))
         {
-            highscorelvl3.text = $"<mspace=100>00h:00m:00s:000ms</mspace>";
+            highscorelvl3.text = "<mspace=100>00h:00m:00s:000ms</mspace>";
         }
         else
         {
@@ -151,7 +151,7 @@ public class OnClick : MonoBehaviour
 
         if (!PlayerPrefs.HasKey("Highscore4"))
         {
-            highscorelvl4.text = $"<mspace=100>00h:00m:00s:000ms</mspace>";
+            highscorelvl4.text = "<mspace=100>00h:00m:00s:000ms</mspace>";
         }
         else
         {
@@ -160,7 +160,7 @@ public class OnClick : MonoBehaviour
 
         if (!PlayerPrefs.HasKey("Highscore5"))
         {
-            highscorelvl5.text = $"<mspace=100>00h:00m:00s:000ms</mspace>";
+            highscorelvl5.text = "<mspace=100>00h:00m:00s:000ms</mspace>";
         }
         else
         {
